@@ -1,0 +1,7 @@
+/*
+ * What the platform built for supports.
+ */
+public class BuildConfiguration
+{
+	public bool leaderboardsSupported;
+}

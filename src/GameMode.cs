@@ -1,0 +1,8 @@
+/*
+ * The modes the game is played in.
+ */
+public enum GameMode
+{
+	Tutorial,
+	Career
+}

@@ -1,0 +1,7 @@
+/*
+ * A level of an event, known by its name.
+ */
+public class LevelDefinition
+{
+	public string levelName;
+}

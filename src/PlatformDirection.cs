@@ -1,0 +1,8 @@
+/*
+ * The side a platform faces.
+ */
+public enum PlatformDirection
+{
+	Left,
+	Right
+}
