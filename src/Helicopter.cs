@@ -27,9 +27,7 @@ public class Helicopter : MonoBehaviour
 		{
 			GetComponent<Animator>().Stop();
 			
-			bool spawn = GameEngineMath.GetRandomBool(spawnChance);
-			
-			if(spawn == true)
+			if(GameEngineMath.GetRandomBool(spawnChance))
 			{
 				// Speed varies within plus or minus spawnOffsetSpeed and height within plus or
 				// minus spawnRandomOffsetY, which default to 2 and 5.
@@ -49,7 +47,7 @@ public class Helicopter : MonoBehaviour
 	void Start() 
 	{
 		// Direction is fixed once at start from the sign of forward.x.
-		facingLeft = transform.forward.x < 0 ? true : false;
+		facingLeft = transform.forward.x < 0;
 	}
 	
 	void Update()
