@@ -135,7 +135,7 @@ public class LandingPlatform : MonoBehaviour
 					
 			float time = Global.global.hud.timeIndicator.timeLeft;
 			// "n2" gives two decimals, so 3.456 shows as 3.46.
-			textTime.text = "" + time.ToString("n2");
+			textTime.text = time.ToString("n2");
 		}
 	}
 

@@ -77,13 +77,13 @@ public class MenuSummary : Menu
 			canvasGroupsStats.gameObject.SetActive(true);
 			canvasGroupsStats.alpha = 0;
 			
-			labelFlyHeightValue.text = "" + player.flyingHeight.ToString("0.00") + " M";
-			labelJumpOffSpeedValue.text = "" + player.jumpOffSpeed.ToString("0.00") + " KM/H";
+			labelFlyHeightValue.text = player.flyingHeight.ToString("0.00") + " M";
+			labelJumpOffSpeedValue.text = player.jumpOffSpeed.ToString("0.00") + " KM/H";
 			
 			// Only the highest and landing speeds go through speedToKmhRatio; jumpOffSpeed and
 			// flyingHeight are printed as stored.
-			labelMaximumSpeedValue.text = "" + (player.highestSpeed * Defs.speedToKmhRatio).ToString("0.00") + " KM/H";
-			labelLandingSpeedValue.text = "" + (player.landingSpeed * Defs.speedToKmhRatio).ToString("0.00") + " KM/H";
+			labelMaximumSpeedValue.text = (player.highestSpeed * Defs.speedToKmhRatio).ToString("0.00") + " KM/H";
+			labelLandingSpeedValue.text = (player.landingSpeed * Defs.speedToKmhRatio).ToString("0.00") + " KM/H";
 			
 			imageFail.gameObject.SetActive(false);
 			
